@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace TheaterApp.ViewModels;
-public partial class WebViewModel : DataViewModel
+public partial class WebViewModel : ViewModelBase
 {
     [ObservableProperty]
     private string url = string.Empty;

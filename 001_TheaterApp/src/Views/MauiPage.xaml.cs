@@ -10,7 +10,7 @@ public partial class MauiPage
     }
 
     /// <summary>
-    /// Declared as BaseViewModel, while the XAML binds against ViewModelBase.
+    /// The view model that ViewModelLocator wires; the XAML binds against ViewModelBase too.
     /// </summary>
-    public BaseViewModel ViewModel { get; set; }
+    public ViewModelBase ViewModel { get; set; }
 }

@@ -1,0 +1,9 @@
+namespace TheaterApp.Views;
+
+public partial class WebPage
+{
+    public WebPage()
+    {
+        InitializeComponent();
+    }
+}
