@@ -13,8 +13,9 @@ dotnet build stubs/VenueApi
 dotnet build stubs/TheaterApp.WebHost
 
 trap 'kill $(jobs -p) 2>/dev/null' EXIT
-(cd stubs/VenueApi && dotnet run --no-build) &
-(cd stubs/TheaterApp.WebHost && dotnet run --no-build) &
+trap 'exit 130' INT TERM
+(cd stubs/VenueApi/bin/Debug/net10.0 && exec dotnet VenueApi.dll) &
+(cd stubs/TheaterApp.WebHost/bin/Debug/net10.0 && exec dotnet TheaterApp.WebHost.dll) &
 
 echo "Open http://localhost:5000/ in a browser."
 wait
