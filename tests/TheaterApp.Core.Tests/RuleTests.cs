@@ -166,6 +166,17 @@ public class RuleTests : CoreTestContext
     }
 
     [Fact]
+    public void A_nav_that_hides_the_location_selector_leaves_it_out_of_the_layout()
+    {
+        Api.Nav.HideLocationSelector = true;
+
+        var cut = RenderMainAt("/purchases");
+
+        Assert.Empty(cut.FindAll(".locationSelector"));
+        Assert.Equal(4, cut.FindAll(".appNav__link").Count);
+    }
+
+    [Fact]
     public void Adding_a_range_raises_one_change_and_skips_a_null_source()
     {
         var collection = new ObservableRangeCollection<int> { 1 };
