@@ -137,6 +137,7 @@ public class JobTests : CoreTestContext
         await store.ProcessMessageAsync("{\"action\":\"loyalty.signout\"}");
         Assert.False(SecureStorage.Values.ContainsKey("password"));
         Assert.Equal("ann", SecureStorage.Values["username"]);
+        Assert.Equal(("ann", null), (State.Username, State.Password));
 
         var purchase = TestData.Purchase("C1", DateTime.Now.AddDays(1), DateTime.Now);
         purchase.FeatureName = "Tom &amp; Jerry";

@@ -236,6 +236,7 @@ namespace TheaterApp.Core.Services
             {
                 case "loyalty.signout":
                     await _secureStorage.Remove("password");
+                    _appState.Password = null;
                     break;
                 case "loyalty.signin":
                     await _secureStorage.SetAsync("username", message.Loyalty.Username);
