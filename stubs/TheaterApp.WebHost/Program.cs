@@ -3,6 +3,7 @@
 // the device stand-ins in DeviceServices.cs.
 using Blazored.LocalStorage;
 using Blazored.Modal;
+using Microsoft.AspNetCore.Http.HttpResults;
 using TheaterApp.Core;
 using TheaterApp.Core.Services;
 using TheaterApp.Services;
@@ -32,5 +33,7 @@ app.MapStaticAssets();
 app.MapRazorComponents<App>()
     .AddInteractiveServerRenderMode()
     .AddAdditionalAssemblies(typeof(Main).Assembly);
+// As in the web view, an address that no page routes gets the app's page, and Main's router answers it.
+app.MapFallback(() => new RazorComponentResult<App>());
 
 app.Run();
