@@ -83,6 +83,7 @@ public partial class LocationsView : NetworkAwareComponent, IDisposable
                 // name-sorted list.
                 List<Location> locations = await dataStore.GetLocationsAsync(false);
                 appState.SetLocations(locations.OrderBy(l => l.Name).ToList());
+                IsHidden = false;
             }
 
             // Cleared so Index falls back to the "Index" nav item.

@@ -89,7 +89,7 @@ public class PurchaseView : NetworkAwareComponent, IDisposable
         builder.OpenElement(41, "div");
         builder.AddAttribute(42, "class", "purchaseDetail__rowItem purchaseDetail__seats");
         builder.AddMarkupContent(43, "<span class=\"purchaseDetail__label\"><i class=\"fas fa-couch purchaseDetail__icon\"></i> Seats</span>");
-        builder.AddContent(44, string.Join(", ", purchase.Seats));
+        builder.AddContent(44, string.Join(", ", purchase.Seats ?? Array.Empty<string>()));
         builder.CloseElement();
         builder.CloseElement();
 
@@ -98,7 +98,7 @@ public class PurchaseView : NetworkAwareComponent, IDisposable
         builder.OpenElement(47, "div");
         builder.AddAttribute(48, "class", "purchaseDetail__rowItem purchaseDetail__rowItem--center purchase__ticketList");
         builder.AddMarkupContent(49, "<span class=\"purchaseDetail__label\"><i class=\"fas fa-ticket purchaseDetail__icon\"></i> Tickets</span>");
-        foreach (Ticket ticket in purchase.Tickets)
+        foreach (Ticket ticket in purchase.Tickets ?? Array.Empty<Ticket>())
         {
             builder.OpenElement(50, "div");
             builder.AddAttribute(51, "class", "purchaseDetail__ticketItem");

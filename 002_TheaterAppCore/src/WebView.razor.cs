@@ -38,6 +38,7 @@ public class WebView : NetworkAwareComponent, IDisposable
     public string? CurrentDateTime { get; set; } = "";
 
     private string? iframeUrl;
+    private DotNetObjectReference<IDataStore>? dataStoreReference;
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
@@ -61,7 +62,7 @@ public class WebView : NetworkAwareComponent, IDisposable
         NetworkStateChanged += Refresh;
         appState.OnChanged += StateHasChanged;
 
-        await jsRuntime.InvokeAsync<object>("passInstanceOfDataStore", DotNetObjectReference.Create(dataStore));
+        await jsRuntime.InvokeAsync<object>("passInstanceOfDataStore", dataStoreReference = DotNetObjectReference.Create(dataStore));
         await Task.CompletedTask;
     }
 
@@ -101,6 +102,7 @@ public class WebView : NetworkAwareComponent, IDisposable
     {
         NetworkStateChanged -= Refresh;
         appState.OnChanged -= StateHasChanged;
+        dataStoreReference?.Dispose();
     }
 
     protected async void onbuttonclick(double zoom, int pan, MouseEventArgs args)

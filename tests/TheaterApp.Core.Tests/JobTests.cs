@@ -88,6 +88,7 @@ public class JobTests : CoreTestContext
 
         cut.Find(".dropdown__selector").Click();
         Assert.False(cut.Find(".dropdown__menuWrp").HasAttribute("hidden"));
+        Assert.True(cut.FindAll(".dropdown__link")[2].HasAttribute("blazor:onclick:preventDefault"));
         cut.FindAll(".dropdown__link")[2].Click();
 
         Assert.Equal("zet", State.SelectedLocation.Code);
@@ -185,12 +186,21 @@ public class JobTests : CoreTestContext
         Assert.EndsWith("F5, F6", cut.Find(".purchaseDetail__seats").TextContent);
         Assert.Equal("2 Adult", cut.Find(".purchaseDetail__ticketItem").TextContent);
         Assert.EndsWith("$24.5", cut.Find(".purchaseDetail__orderTotal").TextContent);
+
+        var unseated = TestData.Purchase("C8", DateTime.Now.AddDays(1), DateTime.Now);
+        (unseated.Seats, unseated.Tickets) = (null, null);
+        LocalStorage.Set("Purchases", new[] { unseated });
+        Navigator.NavigateTo("/purchases");
+        Navigator.NavigateTo("/purchase/C8");
+        Assert.Empty(cut.FindAll(".purchaseDetail__ticketItem"));
+        Assert.EndsWith("Seats", cut.Find(".purchaseDetail__seats").TextContent);
     }
 
     [Fact]
     public void Layout_shows_the_nav_links_and_the_not_found_page_links_back()
     {
         CompanySettings.LocationCode = "mid";
+        var theme = JSInterop.Setup<string>("window.getTheme");
         var cut = RenderMainAt("/purchases");
 
         var links = cut.FindAll(".appNav__link");
@@ -202,6 +212,9 @@ public class JobTests : CoreTestContext
         Assert.Contains("Sorry, there's nothing at this address.", cut.Markup);
         Assert.Equal("http://localhost/purchases", cut.Find("nav.navbar a").GetAttribute("href"));
         Assert.Empty(cut.FindAll(".appNav__link"));
+
+        theme.SetResult("Dark");
+        cut.WaitForAssertion(() => Assert.Contains("navbar-dark", cut.Find("nav.navbar").ClassName));
     }
 
     [Fact]

@@ -54,11 +54,13 @@ public class RuleTests : CoreTestContext
     }
 
     [Fact]
-    public async Task An_empty_fetched_nav_keeps_the_cached_nav()
+    public async Task Without_a_cached_nav_it_is_fetched_and_an_empty_fetched_nav_keeps_the_cache()
     {
+        DataStore.UpdateNetworkStatus(true);
+        Assert.Equal("purchases", (await DataStore.GetAppNavItemAsync("Purchases")).Path);
+
         LocalStorage.Set("AppNav", new AppNav { AppNavItems = TestData.Nav() });
         Api.Bodies["app/AppNav"] = "{\"appNavItems\":[]}";
-        DataStore.UpdateNetworkStatus(true);
 
         var nav = await DataStore.GetAppNavAsync(true);
 
@@ -151,6 +153,17 @@ public class RuleTests : CoreTestContext
         Assert.False(cut.Find(".locations__section").HasAttribute("hidden"));
         Assert.Null(State.SelectedLocation);
         Assert.Equal("http://localhost/locations/autolocate", Navigator.Uri);
+    }
+
+    [Fact]
+    public void Autolocate_that_finds_no_nearby_location_shows_the_list()
+    {
+        Api.Bodies["app/Locations"] = "[]";
+        Device.Position = new GeoLocation { Latitude = 39.0, Longitude = -84.5 };
+
+        var cut = RenderMainAt("/locations/autolocate");
+
+        Assert.False(cut.Find(".locations__section").HasAttribute("hidden"));
     }
 
     [Fact]

@@ -82,10 +82,11 @@ public class LocationSelector : ComponentBase, IDisposable
                 __builder.AddAttribute(25, "class", "dropdown__info");
                 __builder.OpenElement(26, "a");
                 __builder.AddAttribute(27, "class", "dropdown__link");
-                // href "#" keeps the anchor clickable; no preventDefault is set here, unlike the
-                // grid.
+                // href "#" keeps the anchor clickable; as in the grid, preventDefault keeps it from
+                // navigating.
                 __builder.AddAttribute(28, "href", "#");
                 __builder.AddAttribute(29, "onclick", EventCallback.Factory.Create(this, () => SelectLocation(location)));
+                __builder.AddEventPreventDefaultAttribute(64, "onclick", true);
                 __builder.OpenElement(30, "strong");
                 __builder.AddAttribute(31, "class", "dropdown__title");
                 __builder.AddContent(32, location.Name);

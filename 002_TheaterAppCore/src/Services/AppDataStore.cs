@@ -102,7 +102,7 @@ namespace TheaterApp.Core.Services
 
         public async Task<AppNav> GetAppNavAsync(bool forceRefresh = false)
         {
-            AppNav appNav = new AppNav();
+            AppNav? appNav = null;
             try
             {
                 await _semaphoreSlim.WaitAsync();
@@ -153,7 +153,7 @@ namespace TheaterApp.Core.Services
             }
             
 
-            return appNav;
+            return appNav ?? new AppNav();
 
         }
 
@@ -166,7 +166,7 @@ namespace TheaterApp.Core.Services
         public async Task SetPreferredLocation(Location locationToUpdate, bool isPreferred)
         {
             var locations = await GetLocationsAsync();
-            var selectedLocation = locations.SingleOrDefault(l => l.Id == locationToUpdate.Id);
+            var selectedLocation = locations?.SingleOrDefault(l => l.Id == locationToUpdate.Id);
             if (selectedLocation != null)
             {
                 locations.ToList().ForEach(l => l.IsPreferred = false);

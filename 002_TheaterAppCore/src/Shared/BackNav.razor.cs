@@ -40,12 +40,12 @@ public class BackNav : ComponentBase, IDisposable
     protected override async void OnInitialized()
     {
         base.OnInitialized();
+        appState.OnChanged += StateHasChanged;
 
         string theme = await jsRuntime.InvokeAsync<string>("window.getTheme");
         barStyle = theme == "Dark" ? "navbar fixed-top navbar-dark bg-dark border-bottom box-shadow" : "navbar fixed-top navbar-light bg-white border-bottom box-shadow";
         linkStyle = theme == "Dark" ? "nav-link text-white" : "nav-link text-dark";
-
-        appState.OnChanged += StateHasChanged;
+        StateHasChanged();
     }
 
     public void Dispose()
