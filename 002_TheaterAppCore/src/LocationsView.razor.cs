@@ -50,8 +50,7 @@ public partial class LocationsView : NetworkAwareComponent, IDisposable
                 // Position lookup runs only when no location is selected or preferred.
                 if (autoRedirect && selectedLocation == null)
                 {
-                    GeoLocation gLocation = await geolocationService.GetCurrentLocation();
-                    appState.CurrentGeoLocation = gLocation;
+                    appState.CurrentGeoLocation = await geolocationService.GetCurrentLocation();
                     if (appState.CurrentGeoLocation != null && appState.Locations != null)
                     {
                         List<Location> nearbyLocations = await geolocationService.GetLocationsByDistance(appState.CurrentGeoLocation, appState.Locations);

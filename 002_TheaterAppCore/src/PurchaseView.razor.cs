@@ -121,7 +121,7 @@ public class PurchaseView : NetworkAwareComponent, IDisposable
         builder.OpenElement(61, "div");
         builder.AddAttribute(62, "class", "purchaseDetail__rowItem purchaseDetail__rowItem--center purchaseDetail__orderTotal");
         builder.AddMarkupContent(63, "<span class=\"purchaseDetail__label\"><i class=\"fas fa-money-bill purchaseDetail__icon\"></i> Order Total</span> $");
-        builder.AddContent(64, (object)purchase.Total);
+        builder.AddContent(64, purchase.Total);
         builder.CloseElement();
         builder.CloseElement();
 

@@ -228,9 +228,7 @@ namespace TheaterApp.Core.Services
         [JSInvokable]
         public async Task<string> ProcessMessageAsync(string messageString)
         {
-            Message message = new Message();
-
-            message = Serializer.ToObject<Message>(messageString);
+            Message message = Serializer.ToObject<Message>(messageString);
 
             switch (message.Action)
             {
